@@ -6,7 +6,7 @@ namespace AlneNex.DutchTab.Mobile
     {
         #region Static Fields
 
-        static Color mg_backColor = Color.FromArgb(0x112233);
+        static Color mg_backColor = Color.FromArgb(0x11, 0x22, 0x33);
         static Color mg_foreColor = Color.White;
 
 
