@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
+using AlneNex.DutchTab;
 using AlneNex.DutchTab.Mobile;
+using AlneNex.Windows.Controls.Mobile;
 using Xunit;
 
 namespace DutchTab.Tests
@@ -28,6 +31,22 @@ namespace DutchTab.Tests
 			Options.LicenseKey = string.Empty;
 			Options.Rounding = 0.01f;
 			return form;
+		}
+
+		/// <summary>
+		/// A partaker with one item, joined to the bill.
+		/// </summary>
+		public static BilledPerson Partaker(Bill bill, string name, float price, float paid)
+		{
+			BilledPerson billedPerson = new BilledPerson();
+			billedPerson.Person = new Person();
+			billedPerson.Person.Name = name;
+			BillItem item = new BillItem();
+			item.Price = price;
+			billedPerson.Items.Add(item);
+			billedPerson.Paid = paid;
+			bill.BilledPeople.Add(billedPerson);
+			return billedPerson;
 		}
 
 		public static Stack<UserControl> Screens
@@ -66,6 +85,31 @@ namespace DutchTab.Tests
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// A tap on the item, or with slide a press dragged sideways over half its width.
+		/// </summary>
+		public static void Tap(ImageBasedList list, ImageBasedItem item, bool slide = false)
+		{
+			Rectangle rect = item.ClientRectangle;
+			int x = rect.Left + 10;
+			int y = rect.Top + rect.Height / 2;
+			int dx = slide ? rect.Width / 2 : 0;
+			Mouse(list, "OnMouseDown", x, y);
+			Mouse(list, "OnMouseMove", x + dx, y);
+			Mouse(list, "OnMouseUp", x + dx, y);
+		}
+
+		public static void Press(Control control)
+		{
+			Mouse(control, "OnMouseDown", 5, 5);
+			Mouse(control, "OnMouseUp", 5, 5);
+		}
+
+		static void Mouse(Control control, string method, int x, int y)
+		{
+			typeof(Control).GetMethod(method, Any).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
 		}
 
 		/// <summary>

@@ -25,25 +25,12 @@ namespace DutchTab.Tests
 			File.Delete(Database.FileName);
 		}
 
-		static BilledPerson Partaker(Bill bill, string name, float price, float paid)
-		{
-			BilledPerson billedPerson = new BilledPerson();
-			billedPerson.Person = new Person();
-			billedPerson.Person.Name = name;
-			BillItem item = new BillItem();
-			item.Price = price;
-			billedPerson.Items.Add(item);
-			billedPerson.Paid = paid;
-			bill.BilledPeople.Add(billedPerson);
-			return billedPerson;
-		}
-
 		[Fact]
 		public void RefreshBalances_SpreadsTheSurplusAndTheOneWhoPaidLessOwes()
 		{
 			Bill bill = new Bill();
-			Partaker(bill, "A", 30, 0);
-			Partaker(bill, "B", 70, 110);
+			Harness.Partaker(bill, "A", 30, 0);
+			Harness.Partaker(bill, "B", 70, 110);
 
 			bill.RefreshBalances();
 
@@ -57,8 +44,8 @@ namespace DutchTab.Tests
 		public void RefreshBalances_RoundsToOptionsRounding()
 		{
 			Bill bill = new Bill();
-			Partaker(bill, "A", 12, 0);
-			Partaker(bill, "B", 0, 12);
+			Harness.Partaker(bill, "A", 12, 0);
+			Harness.Partaker(bill, "B", 0, 12);
 
 			Options.Rounding = 5;
 			bill.RefreshBalances();
@@ -69,8 +56,8 @@ namespace DutchTab.Tests
 		public void RefreshBalances_WarnsOnUnderpaymentAndSpreadsIt_AndAZeroTotalLeavesNoBalances()
 		{
 			Bill bill = new Bill();
-			BilledPerson a = Partaker(bill, "A", 30, 0);
-			BilledPerson b = Partaker(bill, "B", 70, 50);
+			BilledPerson a = Harness.Partaker(bill, "A", 30, 0);
+			BilledPerson b = Harness.Partaker(bill, "B", 70, 50);
 
 			using (Harness.MessageBoxAnswerer answerer = Harness.Answer("OK"))
 			{
@@ -105,7 +92,7 @@ namespace DutchTab.Tests
 			bill.Name = "Dinner";
 			bill.Description = "Friday";
 			bill.Date = new DateTime(2007, 5, 4, 20, 30, 0);
-			BilledPerson billedPerson = Partaker(bill, "Bob", 12.5f, 20);
+			BilledPerson billedPerson = Harness.Partaker(bill, "Bob", 12.5f, 20);
 			Database.People.Add(billedPerson.Person);
 			bill.Balances.Add(new Balance(person, billedPerson.Person, 7.5f));
 			Database.Bills.Add(bill);
