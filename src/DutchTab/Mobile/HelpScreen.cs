@@ -73,6 +73,7 @@ namespace AlneNex.DutchTab.Mobile
 			this.helpText.ScrollBars = ScrollBars.Vertical;
 			this.helpText.Size = new Size(234, 262);
 			this.helpText.TabIndex = 0;
+			this.helpText.TabStop = false;
 			this.helpText.Text = "DutchTab splits a shared bill.\r\n\r\n"
 				+ "1. On the bills list, choose New and give the bill a name, a description and a date.\r\n\r\n"
 				+ "2. On the bill, choose Menu > Add partaker and pick a person, or make a new one.\r\n\r\n"
