@@ -157,29 +157,37 @@ namespace DutchTab.Tests
 		}
 
 		[Fact]
-		public void Partaker_AddEditAndDeleteItems_PaidKeptOnDone()
+		public void Partaker_AddEditAndDeleteItems_TotalFollowsAtOnce_PaidKeptOnDone()
 		{
 			BilledPerson billedPerson = new BilledPerson();
 			Program.ShowBilledPerson(billedPerson);
 			ImageBasedList list = List("billItemList");
+			Label total = Harness.Get<Label>(Harness.Top, "totalPriceLabel");
+			Type("paidText", "10");
 
 			Harness.Click(m_form, "Add item");
 			Type("m_descriptionText", "Soup");
 			Type("m_priceText", "4.5");
 			Harness.Click(m_form, "Accept");
-			BillItem item = Assert.Single(billedPerson.Items);
-			Assert.Equal("Soup", item.Description);
+			Assert.Equal("Soup", Assert.Single(billedPerson.Items).Description);
 
 			Harness.Tap(list, list.Items[0]);
 			Type("m_priceText", "6");
 			Harness.Click(m_form, "Accept");
-			Assert.Equal(6, billedPerson.Price);
+			Assert.Equal(string.Format("Total price: {0:C}", 6f), total.Text);
 
 			Harness.Click(m_form, "Add item");
 			Harness.Click(m_form, "Cancel");
 			Assert.Single(billedPerson.Items);
 
-			Type("paidText", "10");
+			using (Harness.Answer("Yes"))
+			{
+				Harness.Tap(list, list.Items[0], true);
+			}
+			Assert.Empty(billedPerson.Items);
+			Assert.Empty(list.Items);
+			Assert.Equal(string.Format("Total price: {0:C}", 0f), total.Text);
+
 			Harness.Click(m_form, "Done");
 			Assert.Equal(10, billedPerson.Paid);
 		}

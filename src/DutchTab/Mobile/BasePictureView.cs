@@ -46,10 +46,10 @@ namespace AlneNex.DutchTab.Mobile
 				graphics.DrawImage(Picture, rect, new Rectangle(0, 0, Picture.Width, Picture.Height), GraphicsUnit.Pixel);
 			}
 
-			// For example, with a height of 32 the text moves 37 pixels right, or 36 when a
-			// picture was drawn, because the rectangle shrank by 1.
-			textRect.Offset(rect.Width + 5, 0);
-			textRect.Width -= rect.Width + 5;
+			// For example, with a height of 32 the text moves 37 pixels right, with or without a
+			// picture: the frame is as wide as textRect is high.
+			textRect.Offset(textRect.Height + 5, 0);
+			textRect.Width -= textRect.Height + 5;
 		}
 
 		public abstract Image Picture

@@ -236,9 +236,9 @@ namespace AlneNex.DutchTab.Mobile
 							"Confirm", MessageBoxButtons.YesNo, MessageBoxIcon.Question,
 							MessageBoxDefaultButton.Button1) == DialogResult.Yes)
 				{
-					// Only the model is changed here; the list view is not, so the row stays until
-					// UpdateBillItems rebuilds it.
 					m_billedPerson.Items.Remove(billItemView.BillItem);
+					billItemList.Items.Remove(billItemView);
+					UpdateTotalPrice();
 				}
 			}
 		}
@@ -334,6 +334,7 @@ namespace AlneNex.DutchTab.Mobile
 
 			// Clearing m_edited marks that no edit is in progress.
 			m_edited = null;
+			UpdateTotalPrice();
             this.Controls.Remove(m_descriptionText);
 			this.Controls.Remove(m_priceText);
 			billItemList.Focus();
@@ -359,8 +360,16 @@ namespace AlneNex.DutchTab.Mobile
 			if (m_billedPerson != null)
 			{
 				paidText.Text = m_billedPerson.Paid.ToString("C");
-				totalPriceLabel.Text = string.Format("Total price: {0:C}", m_billedPerson.Price);
+				UpdateTotalPrice();
 			}
+		}
+
+		/// <summary>
+		/// Follows the items at once, and leaves what the user typed as the paid amount.
+		/// </summary>
+		private void UpdateTotalPrice()
+		{
+			totalPriceLabel.Text = string.Format("Total price: {0:C}", m_billedPerson.Price);
 		}
 
 		private void UpdateBillItems()
