@@ -13,7 +13,7 @@ namespace AlneNex.DutchTab.Mobile
 		public static string LicenseKey
 		{
 			get { return mg_licenseKey; }
-			set { mg_licenseKey = value != null ? value : string.Empty; }
+			set { mg_licenseKey = value; }
 		}
 
 		/// <summary>

@@ -41,12 +41,16 @@ namespace AlneNex.DutchTab.Mobile
 
 		public void Showing()
 		{
-			UpdatePeople();
+			UpdatePeople(personList);
 		}
 
 		#endregion
 
-		private void UpdatePeople()
+		/// <summary>
+		/// Fills a list with every person, or the placeholder when there is nobody; Select person
+		/// lists them the same way.
+		/// </summary>
+		internal static void UpdatePeople(ImageBasedList personList)
 		{
 			personList.Items.Clear();
 			foreach (Person person in Database.People)
@@ -97,7 +101,7 @@ namespace AlneNex.DutchTab.Mobile
 							MessageBoxDefaultButton.Button1) == DialogResult.Yes)
 				{
 					Database.People.Remove(personView.Person);
-					UpdatePeople();
+					UpdatePeople(personList);
 				}
 			}
 		}

@@ -53,16 +53,7 @@ namespace AlneNex.DutchTab.Mobile
 
 		public void Showing()
 		{
-			personList.Items.Clear();
-			foreach (Person person in Database.People)
-			{
-				personList.Items.Add(new PersonView(person));
-			}
-
-			if (personList.Items.Count == 0)
-			{
-				personList.Items.Add(new MessageView("No people yet"));
-			}
+			PeopleScreen.UpdatePeople(personList);
 		}
 
 		#endregion
