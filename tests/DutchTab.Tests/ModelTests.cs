@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Xml;
 
 using AlneNex.DutchTab;
@@ -50,6 +51,14 @@ namespace DutchTab.Tests
 			Options.Rounding = 5;
 			bill.RefreshBalances();
 			Assert.Equal(10.0f, Assert.Single(bill.Balances).Amount, 3);
+
+			// No rounding: a debt settled to exactly zero still ends the loop.
+			Options.Rounding = 0;
+			Thread thread = new Thread(bill.RefreshBalances);
+			thread.IsBackground = true;
+			thread.Start();
+			Assert.True(thread.Join(5000));
+			Assert.Equal(12.0f, Assert.Single(bill.Balances).Amount, 3);
 		}
 
 		[Fact]

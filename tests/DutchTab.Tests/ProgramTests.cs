@@ -39,10 +39,11 @@ namespace DutchTab.Tests
 			Harness.Get<TextBox>(Harness.Top, field).Text = text;
 		}
 
-		[Fact]
-		public void Main_ReportsABrokenFile_ShowsTheBills_AndSavesAtExit()
+		/// <summary>
+		/// Runs Main until the bills list shows, then exits, and counts the message boxes.
+		/// </summary>
+		static int RunMain()
 		{
-			File.WriteAllText(Database.FileName, "<DutchTab>");
 			Timer exit = new Timer();
 			exit.Interval = 100;
 			exit.Tick += delegate
@@ -58,11 +59,29 @@ namespace DutchTab.Tests
 			using (Harness.MessageBoxAnswerer answerer = Harness.Answer("OK"))
 			{
 				Program.Main();
-				Assert.Equal(1, answerer.Count);
+				return answerer.Count;
 			}
+		}
 
+		[Fact]
+		public void Main_ReportsABrokenFile_ShowsTheBills_AndSavesAtExit_OrReportsAFailedSave()
+		{
+			File.WriteAllText(Database.FileName, "<DutchTab>");
+			Assert.Equal(1, RunMain());
 			Assert.Empty(Harness.Screens);
 			Assert.Contains("<Bills", File.ReadAllText(Database.FileName));
+
+			// A directory in the file's place makes the save fail.
+			File.Delete(Database.FileName);
+			Directory.CreateDirectory(Database.FileName);
+			try
+			{
+				Assert.Equal(1, RunMain());
+			}
+			finally
+			{
+				Directory.Delete(Database.FileName);
+			}
 		}
 
 		[Fact]

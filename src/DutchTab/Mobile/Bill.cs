@@ -273,7 +273,7 @@ namespace AlneNex.DutchTab.Mobile
 					rest;
 
 				// Create balance for this money exchange
-				Balance balance = new Balance(creditor.Person, debtor.Person, sum);
+				Balance balance = new Balance(debtor.Person, creditor.Person, sum);
 				m_balances.Add(balance);
 
 				// Remove the paid amount from both debtors' and creditors' debts 
@@ -281,8 +281,8 @@ namespace AlneNex.DutchTab.Mobile
 				debtor.Debt += rest;
 
 				// If either of them paid everything, remove him from the debtors/creditors list
-				if (creditor.Debt < margin) creditors.Remove(creditor); else creditors.Sort();
-				if (-debtor.Debt < margin) debtors.Remove(debtor); else debtors.Sort();
+				if (creditor.Debt <= margin) creditors.Remove(creditor); else creditors.Sort();
+				if (-debtor.Debt <= margin) debtors.Remove(debtor); else debtors.Sort();
 			}
 		}
 

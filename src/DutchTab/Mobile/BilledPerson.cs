@@ -60,7 +60,7 @@ namespace AlneNex.DutchTab.Mobile
 
 		/// <summary>
 		/// The price with this person's share of the surplus or shortfall. Setting it makes Debt
-		/// what is left to pay: TruePrice less Paid.
+		/// Paid less TruePrice, below zero while something is left to pay.
 		/// </summary>
 		public float TruePrice
 		{
@@ -68,7 +68,7 @@ namespace AlneNex.DutchTab.Mobile
 			set
 			{
 				m_truePrice = value;
-				m_debt = m_truePrice - m_paid;
+				m_debt = m_paid - m_truePrice;
 			}
 		}
 

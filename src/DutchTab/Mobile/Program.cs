@@ -42,14 +42,17 @@ namespace AlneNex.DutchTab.Mobile
 			ShowBills();
 			Application.Run(mg_mainForm);
 
-			// Saving runs only after the main form has closed. Errors are swallowed because there
-			// is no UI left to report them in.
+			// Saving runs only after the main form has closed, so a failure is reported in a
+			// message box of its own.
 			try
 			{
 				Database.Save();
 			}
-			catch
+			catch(Exception ex)
 			{
+				MessageBox.Show(string.Format("An error occurred saving your bills database.\n{0}", ex.Message),
+					"Error",
+					MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
 			}
 		}
 
