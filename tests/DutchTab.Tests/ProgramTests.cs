@@ -11,8 +11,8 @@ using Xunit;
 namespace DutchTab.Tests
 {
 	/// <summary>
-	/// Each job as a user reaches it: screens shown through Program, menu items clicked, list rows
-	/// tapped and slid.
+	/// What the program offers, as a user reaches it: screens shown through Program, menu items
+	/// clicked, list rows tapped and slid.
 	/// </summary>
 	public class ProgramTests : IDisposable
 	{
